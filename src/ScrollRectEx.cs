@@ -49,4 +49,11 @@ public partial class ScrollRectEx : ScrollRect {
 		routeToParent = false;
 	}
 
+	// Hands each component of each ancestor, from the parent upward, that is a T to the action.
+	void DoForParents<T>(Action<T> action) {
+		for (Transform parent = transform.parent; parent != null; parent = parent.parent)
+			foreach (T handler in parent.GetComponents<T>())
+				action(handler);
+	}
+
 }

@@ -61,6 +61,32 @@ public class mTools {
 
 
 	//-----------------------------------
+	// LISTS
+	//--------------------------------------
+	// An item as a list's prefab gives it: its Text and, with an icon URL, an icon child that starts
+	// on the "loading" sprite and whose IconDownloader loads the icon.
+	public static GameObject AddListItem(GameObject list, string name, string text, string urlIcon, Vector2 size)
+	{
+		GameObject item = new GameObject (name);
+		item.transform.SetParent (list.transform);
+		item.GetComponent<RectTransform> ().sizeDelta = size;
+		item.AddComponent<Text> ().text = text;
+		if (urlIcon != null) {
+			GameObject icon = new GameObject ("icon");
+			icon.transform.SetParent (item.transform);
+			icon.AddComponent<Image> ().sprite = Resources.Load<Sprite> ("loading");
+			icon.AddComponent<IconDownloader> ().urlIcon = urlIcon;
+		}
+		return item;
+	}
+
+	public static void ClearList(GameObject list)
+	{
+		foreach (Transform item in list.transform)
+			GameObject.Destroy (item.gameObject);
+	}
+
+	//-----------------------------------
 	// APP RATE
 	//--------------------------------------
 	public static void RateApp()

@@ -11,6 +11,14 @@ namespace ProgressBar.Utils
 	public class OnCompleteEvent : UnityEvent {
 	}
 
+	public interface IIncrementable {
+		void IncrementValue(float inc);
+	}
+
+	public interface IDecrementable {
+		void DecrementValue(float dec);
+	}
+
 	public class FillerProperty {
 		public float MaxWidth;
 		public float MinWidth;
