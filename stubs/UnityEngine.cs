@@ -269,6 +269,7 @@ namespace UnityEngine
 	{
 		public static float Round(float f) { return (float)Math.Round(f); }
 		public static int RoundToInt(float f) { return (int)Math.Round(f); }
+		public static float Clamp01(float f) { return Math.Clamp(f, 0f, 1f); }
 		public static float Min(params float[] values) { return values.Min(); }
 		public static float Max(params float[] values) { return values.Max(); }
 	}

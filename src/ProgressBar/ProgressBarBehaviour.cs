@@ -49,11 +49,7 @@ namespace ProgressBar
 
 		public void SetFillerSizeAsPercentage(float Percent)
 		{
-			m_Value = Percent / 100f;
-			if (m_Value < 0)
-				m_Value = 0;
-			else if (m_Value > 1)
-				m_Value = 1;
+			m_Value = Mathf.Clamp01(Percent / 100f);
 			SetFillerSize(m_Value);
 		}
 	}
