@@ -27,6 +27,8 @@ public class InitiationCheckManager : MonoBehaviour
 		{
 			Globals.IsAppBlackMode=true;
 			ShowFirstScreen();
+			// The check is over: a download now would show the wait box over the first screen.
+			return;
 		}
 		www=null;
 		StartDownloadBlockAdsPackage ();

@@ -34,11 +34,12 @@ public class StartupTests
 		Assert.True(Globals.IsAppBlackMode);
 		Assert.Equal(1, PlayerPrefs.GetInt("BLACKMODE"));
 		Globals.IsAppBlackMode = false;
-		Globals.CurrentStage = 0;
+		PlayerPrefs.SetInt("OPENCATEGORIES", 1);
 		Scene.Build();
 		PlayerLoop.Frame(0.02f);
 		Assert.True(Globals.IsAppBlackMode);
-		Assert.Equal(Globals.SCREEN_STAGE_list, Globals.CurrentStage);
+		Assert.True(App.Find<Form>("frmCategory").open);
+		Assert.False(App.Find<gProgress>("Progress").isOn);
 	}
 
 	[Fact]
