@@ -114,11 +114,11 @@ namespace UnityEngine
 
 		public Component GetComponent(Type type)
 		{
-			return components.Find(c => type.IsInstanceOfType(c) && !c.destroyed);
+			return components.Find(c => type.IsInstanceOfType(c));
 		}
 
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
-		public T[] GetComponents<T>() { return components.Where(c => c is T && !c.destroyed).Cast<T>().ToArray(); }
+		public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
 
 		public T GetComponentInChildren<T>() { return GetComponentsInChildren<T>().FirstOrDefault(); }
 
@@ -140,7 +140,7 @@ namespace UnityEngine
 		Transform m_parent;
 		List<Transform> children = new List<Transform>();
 		public Vector3 localPosition;
-		public Transform parent { get { return m_parent; } set { SetParent(value); } }
+		public Transform parent { get { return m_parent; } }
 
 		public void SetParent(Transform value)
 		{
@@ -200,7 +200,7 @@ namespace UnityEngine
 			foreach (string message in new string[] { "Start", "SetLayoutVertical", "FixedUpdate", "Update" })
 				foreach (Component c in running) {
 					Behaviour behaviour = c as Behaviour;
-					if (behaviour == null || !behaviour.enabled || c.destroyed || !c.gameObject.activeInHierarchy)
+					if (behaviour == null || !behaviour.enabled || !c.gameObject.activeInHierarchy)
 						continue;
 					if (message == "Start") {
 						if (c.started)
@@ -315,14 +315,7 @@ namespace UnityEngine
 
 	public class Sprite : Object
 	{
-		public Texture2D texture { get; private set; }
-
-		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
-		{
-			Sprite sprite = new Sprite();
-			sprite.texture = texture;
-			return sprite;
-		}
+		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite(); }
 	}
 
 	// The files under Resources/ beside the running program.
