@@ -199,7 +199,8 @@ public class IconDownloader : MonoBehaviour
 	{
 		if (www.error == null)
 		{
-			if (www.texture!=null && www.bytesDownloaded>0)
+			Texture2D texture = www.texture;
+			if (texture!=null && www.bytesDownloaded>0)
 			{
 				// Only server downloads are written to the cache.
 				if(!url.StartsWith("file:///"))
@@ -208,7 +209,6 @@ public class IconDownloader : MonoBehaviour
 					File.WriteAllBytes(path, www.bytes);
 				}
 
-				Texture2D texture = www.texture;
 				m_width=GetComponent<RectTransform>().rect.width;
 				m_height=GetComponent<RectTransform>().rect.height;
 				
@@ -223,7 +223,14 @@ public class IconDownloader : MonoBehaviour
 				// An empty result shows the no-internet placeholder.
 				isLoading=true;
 				m_Image.sprite=Resources.Load<Sprite>("noinet");
+				www = null;
 			}
+		}
+		else
+		{
+			// So does a failed request.
+			m_Image.sprite=Resources.Load<Sprite>("noinet");
+			www = null;
 		}
 	}
 }

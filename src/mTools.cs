@@ -9,6 +9,7 @@ public class mTools {
 
 	static XmlDocument xmlParams;
 	static BannerView bannerView;
+	static InterstitialAd interstitial;
 
 	public static void Init()
 	{
@@ -31,6 +32,7 @@ public class mTools {
 		
 		TextAsset targetFile = (TextAsset) Resources.Load ("Content"+resapp);
 		if (targetFile != null) {
+			Directory.CreateDirectory (Path.GetDirectoryName (filePath));
 			File.WriteAllBytes (filePath, targetFile.bytes);
 			return targetFile.text;
 		}
@@ -170,7 +172,7 @@ public class mTools {
 		if(pack_appid.Length == 0)
 			return;
 		
-		InterstitialAd interstitial = new InterstitialAd(pack_appid);
+		interstitial = new InterstitialAd(pack_appid);
 		AdRequest request = new AdRequest.Builder().Build();
 		interstitial.LoadAd(request);
 	}

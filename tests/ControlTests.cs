@@ -59,6 +59,7 @@ public class ControlTests
 		OnCompleteEvent onComplete = new OnCompleteEvent();
 		onComplete.AddListener(() => completed++);
 		Scene.Inspect(radial, "OnCompleteMethods", onComplete);
+		radial.ProgressSpeed = 5;
 		PlayerLoop.Frame(0.02f);
 		radial.Value = 45.6f;
 		Assert.Equal(46, radial.Value);
@@ -68,11 +69,18 @@ public class ControlTests
 		Assert.Equal(0, radial.Value);
 		radial.Value = 25;
 		PlayerLoop.Frame(0.02f);
+		Assert.Equal("10 %", text.text);
+		PlayerLoop.Frame(0.02f);
+		PlayerLoop.Frame(0.02f);
 		Assert.Equal("25 %", text.text);
-		Assert.Equal(0, completed);
 		radial.TriggerOnComplete = true;
 		radial.Value = 100;
+		for (int i = 0; i < 7; i++)
+			PlayerLoop.Frame(0.02f);
+		Assert.Equal(0, completed);
 		PlayerLoop.Frame(0.02f);
+		PlayerLoop.Frame(0.02f);
+		Assert.Equal("100 %", text.text);
 		Assert.Equal(1, completed);
 	}
 

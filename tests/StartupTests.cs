@@ -66,12 +66,13 @@ public class StartupTests
 	{
 		App.Install();
 		App.Serve("draw/category/H10D/cat_04.png", Encoding.UTF8.GetBytes("no image"));
+		File.Delete(Path.Combine(App.Data, "draw/category/H10D/cat_05.png"));
 		PlayerPrefs.SetInt("OPENCATEGORIES", 1);
 		Scene.Build();
 		Assert.True(App.Until(() => App.Icons("frmCategory") == "cat_01.png cat_02.png cat_03.png loading loading loading"));
 		Assert.True(File.Exists(Application.temporaryCachePath + "/category/H10D/cat_01.png"));
 		Example.Command("drag CategoryScroll 0 300");
-		Assert.True(App.Until(() => App.Icons("frmCategory") == "cat_01.png cat_02.png cat_03.png noinet cat_05.png cat_06.png"));
+		Assert.True(App.Until(() => App.Icons("frmCategory") == "cat_01.png cat_02.png cat_03.png noinet noinet cat_06.png"));
 		Directory.Delete(Path.Combine(App.Data, "draw"), true);
 		Scene.Build();
 		Assert.True(App.Until(() => App.Icons("frmCategory") == "cat_01.png cat_02.png cat_03.png loading loading loading"));
@@ -88,6 +89,10 @@ public class StartupTests
 		Assert.Contains("Animals", mTools.GetXML("storage"));
 		File.WriteAllText(Application.temporaryCachePath + "/storage.xml", "<storage />");
 		Assert.Equal("<storage />", mTools.GetXML("storage"));
+		Directory.CreateDirectory(AppContext.BaseDirectory + "Resources/Content/app3");
+		File.WriteAllText(AppContext.BaseDirectory + "Resources/Content/app3/lessons.xml", "<lessons />");
+		Assert.Equal("<lessons />", mTools.GetXML("lessons", 3));
+		Assert.True(File.Exists(Application.temporaryCachePath + "/app3/lessons.xml"));
 		Assert.Equal("/app3/lesson02/step_05.png", mTools.GetContentPath(3, 2, 5));
 		Assert.Equal("/app3/step_*.png", mTools.GetContentPath(3, -1, -1));
 		Assert.Equal("/category/H10D/cat_07.png", mTools.GetIconCategoryPath(7));

@@ -16,7 +16,7 @@ namespace ProgressBar
 			// Takes a percent. A value of 0 also clears the fill at once instead of waiting for
 			// Update.
 			set
-			{ if(value == 0) { SetFillerSize(0); }
+			{ if(value == 0) { TransitoryValue = 0; SetFillerSize(0); }
 				SetFillerSizeAsPercentage(value);
 			}
 		}
@@ -77,10 +77,10 @@ namespace ProgressBar
 				else if(TransitoryValue < 0)
 					TransitoryValue = 0;
 
-				SetFillerSize(m_Value);
+				SetFillerSize(TransitoryValue);
 
 				// Call OnComplete
-				if(TriggerOnComplete && isDone)
+				if(TriggerOnComplete && isDone && isPaused)
 					OnComplete();
 
 			}
