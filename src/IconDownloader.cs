@@ -133,12 +133,12 @@ public class IconDownloader : MonoBehaviour
 	void FixedUpdate()
 	{
 		// Only icons of the current screen's list items are loaded.
-		if(Globals.CurrentStage==0)
+		if(Globals.CurrentStage==Globals.SCREEN_STAGE_category)
 		{
 			if(transform.parent.name!=Globals.LI_CAT_OBJECT_NAME)
 				return;
 		}
-		if(Globals.CurrentStage==1)
+		if(Globals.CurrentStage==Globals.SCREEN_STAGE_list)
 		{
 			if(transform.parent.name!=Globals.LI_H_OBJECT_NAME)
 				return;

@@ -22,7 +22,7 @@ public class ManagerForms: MonoBehaviour {
 	{
 		// Reads the stage before switching. OnClick updates the stage first, so the button matches
 		// the destination screen.
-		BackButton.SetActive(Globals.CurrentStage!=0);
+		BackButton.SetActive(Globals.CurrentStage!=Globals.SCREEN_STAGE_category);
 		// With bHideAnimation false, the previous form stays open.
 		if (CurrentForm != null && bHideAnimation) {
 			CurrentForm.Hide(true);
@@ -33,7 +33,7 @@ public class ManagerForms: MonoBehaviour {
 	}
 	public void HideForm(Form form)
 	{
-		BackButton.SetActive(Globals.CurrentStage!=0);
+		BackButton.SetActive(Globals.CurrentStage!=Globals.SCREEN_STAGE_category);
 		if (CurrentForm != null)
 			CurrentForm.Hide(true);
 	}
@@ -52,14 +52,14 @@ public class ManagerForms: MonoBehaviour {
 		case Globals.SCREEN_STAGE_list:
 			activeForm=canvas.transform.FindChild ("frmMain").GetComponent<Form> ();
 			newForm=canvas.transform.FindChild ("frmCategory").GetComponent<Form> ();
-			Globals.CurrentStage=0;
+			Globals.CurrentStage=Globals.SCREEN_STAGE_category;
 			// Leaving the list saves storage.
 			gStorage.SaveStorage(false);
 			break;
 		case Globals.SCREEN_STAGE_canvas:
 			activeForm=canvas.transform.FindChild ("frmCanvas").GetComponent<Form> ();
 			newForm=canvas.transform.FindChild ("frmMain").GetComponent<Form> ();
-			Globals.CurrentStage=1;
+			Globals.CurrentStage=Globals.SCREEN_STAGE_list;
 
 			GameObject camg;
 			if((camg=GameObject.Find ("Camera")) !=null)

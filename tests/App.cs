@@ -54,7 +54,7 @@ static class App
 		foreach (string file in Directory.GetFiles(sample, "*", SearchOption.AllDirectories))
 			Serve(Path.GetRelativePath(sample, file), File.ReadAllBytes(file));
 		PlayerLoop.Clear();
-		Globals.CurrentStage = 0;
+		Globals.CurrentStage = Globals.SCREEN_STAGE_category;
 		Globals.IsAppBlackMode = Globals.IsAppRated = false;
 		InitiationCheckManager.show = false;
 		InitiationCheckManager.appID = null;
