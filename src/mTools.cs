@@ -57,8 +57,7 @@ public class mTools {
 
 	public static string GetIconCategoryPath(int categotyid)
 	{
-		string content = "/category/"+Globals.gSeries+"/cat_" + categotyid.ToString("0#")+".png";
-		return content;
+		return "/category/"+Globals.gSeries+"/cat_" + categotyid.ToString("0#")+".png";
 	}
 
 
@@ -126,7 +125,7 @@ public class mTools {
 			if(node == null)
 				return string.Empty;
 		}
-		return node.InnerText.ToString();
+		return node.InnerText;
 	}
 
 	//-----------------------------------

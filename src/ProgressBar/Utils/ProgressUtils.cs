@@ -66,7 +66,7 @@ namespace ProgressBar.Utils
 		public float Normalized {
 			// This is float division, so a MaxValue of 0 gives infinity or NaN rather than an
 			// exception. A value of 30 out of 60 gives 0.5.
-			get { return (float)m_Value / (float)m_MaxValue; }
+			get { return m_Value / m_MaxValue; }
 		}
 		
 		// Returns as a value between 0-100%
