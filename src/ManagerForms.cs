@@ -70,12 +70,12 @@ public class ManagerForms: MonoBehaviour {
 		if(newForm!=null)
 		{
 			// Both forms need an IFormManage component. The new form is told before the old one.
-			IFormManage MyObject;
-			MyObject = newForm.gameObject.GetComponent (typeof(IFormManage)) as IFormManage;
-			MyObject.OnFormShow();
+			IFormManage formManage;
+			formManage = newForm.gameObject.GetComponent (typeof(IFormManage)) as IFormManage;
+			formManage.OnFormShow();
 			
-			MyObject = activeForm.gameObject.GetComponent (typeof(IFormManage)) as IFormManage;
-			MyObject.OnFormHide();
+			formManage = activeForm.gameObject.GetComponent (typeof(IFormManage)) as IFormManage;
+			formManage.OnFormHide();
 			ShowForm(newForm,true);
 		}
 	}

@@ -6,7 +6,7 @@ public class ToggleScript : MonoBehaviour
 {
 	Toggle checkbox;
 	Image img;
-	Sprite spriteActive;
+	Sprite spriteOff;
 
 	void Awake()
 	{
@@ -14,7 +14,7 @@ public class ToggleScript : MonoBehaviour
 		img = transform.GetComponentInChildren<Image>();
 		// The starting sprite of the first Image found on this object or its children becomes the
 		// off image.
-		spriteActive = img.sprite;
+		spriteOff = img.sprite;
 		// Syncs the initial state, since the listener is only added in Start.
 		OnToggle();
 	}
@@ -31,7 +31,7 @@ public class ToggleScript : MonoBehaviour
 	{
 		if(!checkbox.isOn)
 		{
-			img.sprite = spriteActive;
+			img.sprite = spriteOff;
 		}
 		else
 		{
